@@ -61,7 +61,7 @@ public class PhysicsForPlayer : MonoBehaviour
                 createSmoke();
                 if (rb.velocity.x >= -maxSpeed)
                 {
-                    rb.AddForce(new Vector2(-physicsSpeed, 0 * Time.deltaTime));
+                    rb.AddForce(new Vector2(-physicsSpeed * Time.deltaTime, 0));
                 }
             }
 
@@ -81,7 +81,7 @@ public class PhysicsForPlayer : MonoBehaviour
                 createSmoke();
                 if (rb.velocity.x <= maxSpeed)
                 {
-                    rb.AddForce(new Vector2(physicsSpeed, 0 * Time.deltaTime));
+                    rb.AddForce(new Vector2(physicsSpeed * Time.deltaTime, 0));
                 }
             }
         }

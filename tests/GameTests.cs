@@ -18,14 +18,15 @@ public class GameTests
         Assert.True(level.physics.smoke.isPlaying);
         level.Command("AS 10");
         Assert.True(Velocity.x < before.x && Velocity.y < before.y);
+        Assert.Equal(before.y - Velocity.y, before.x - Velocity.x, 4);
     }
 
     [Fact]
     public void ThrustStopsPastSpeedCap()
     {
-        level.physics.maxSpeed = 1;
+        level.physics.maxSpeed = 0.03f;
         level.Command("D 5");
-        Assert.Equal(2, Velocity.x);
+        Assert.Equal(0.04, Velocity.x, 4);
     }
 
     [Fact]
